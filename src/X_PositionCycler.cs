@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class X_PositionCycler : MonoBehaviour {
+	public float maxRange = 6,minRange,speed = .1f;
+	float xPos,minPos,maxPos;
+	// Use this for initialization
+	void Start () 
+	{
+		xPos = transform.position.x;
+		
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+		
+	}
+	
+	void  FixedUpdate ()
+	{
+		minPos = xPos + minRange;
+		maxPos = xPos - maxRange;
+		
+		// The same cosine sway on x: with defaults, from the start x to 6 units less and back
+		// every 10 seconds.
+		float newXPos = Mathf.Cos (Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f ;      
+		float zPos = minPos * newXPos + maxPos * ( 1- newXPos);
+		
+		transform.position = new Vector3 (zPos,transform.position.y , transform.position.z);
+	}
+}
