@@ -175,16 +175,16 @@ public class LeaderboardsController : MonoBehaviour {
 			ReportScore6 (GameController.instance.highScore6);
 		}
 		// UNLOCKED LEVELS
-		if (GameController.instance.levels [9] && !achievements [0] && Social.localUser.authenticated) {
+		if (GameController.instance.levelsZenlebex [9] && !achievements [0] && Social.localUser.authenticated) {
 			UnlockAchievement (0);
 		}
-		if (GameController.instance.levels [19] && !achievements [1] && Social.localUser.authenticated) {
+		if (GameController.instance.levelsZenlebex [19] && !achievements [1] && Social.localUser.authenticated) {
 			UnlockAchievement (1);
 		}
-		if (GameController.instance.levels [29] && !achievements [2] && Social.localUser.authenticated) {
+		if (GameController.instance.levelsZenlebex [29] && !achievements [2] && Social.localUser.authenticated) {
 			UnlockAchievement (2);
 		}
-		if (GameController.instance.levels [39] && !achievements [3] && Social.localUser.authenticated) {
+		if (GameController.instance.levelsZenlebex [39] && !achievements [3] && Social.localUser.authenticated) {
 			UnlockAchievement (3);
 		}
 		// COLLECTED ITEMS PER LEVEL

@@ -9,7 +9,7 @@ using UnityEngine;
 public class SpeedTrialPlayerController2 : MonoBehaviour
 {
 
-    private SpeedTrialPlayerController controller;
+    private SimplePeopleController controller;
     public Animator animator2;
     private Vector3 direction;
 
@@ -18,7 +18,7 @@ public class SpeedTrialPlayerController2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        controller = GetComponentInParent<SpeedTrialPlayerController>();
+        controller = GetComponentInParent<SimplePeopleController>();
         direction = Vector3.zero;
         transform.GetChild(0).gameObject.SetActive(false);
         animator2.speed = 1;

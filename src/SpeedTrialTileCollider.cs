@@ -11,7 +11,7 @@ public class SpeedTrialTileCollider : MonoBehaviour
     const float fallDelay = 0.5f;
 
     public GameObject mainCharacter;
-    private SpeedTrialPlayerController controller;
+    private SimplePeopleController controller;
 
     bool FDStopped;
 
@@ -21,7 +21,7 @@ public class SpeedTrialTileCollider : MonoBehaviour
     void Awake()
     {
         mainCharacter = GameObject.FindGameObjectWithTag("Player");
-        controller = mainCharacter.GetComponentInParent<SpeedTrialPlayerController>();
+        controller = mainCharacter.GetComponentInParent<SimplePeopleController>();
 
     }
 
@@ -37,7 +37,7 @@ public class SpeedTrialTileCollider : MonoBehaviour
         {
             if(TileObjectCount < 120)
             {
-                SpeedTrialTileManager.Instance.spawnTile();
+                TileManager.Instance.spawnTile();
             }
             
             StartCoroutine(fallDown());
@@ -75,11 +75,11 @@ public class SpeedTrialTileCollider : MonoBehaviour
                 {
                     case "leftTile":
                         gameObject.SetActive(false);
-                        SpeedTrialTileManager.Instance.getLeftTiles.Push(gameObject);
+                        TileManager.Instance.getLeftTiles.Push(gameObject);
                         break;
                     case "topTile":
                         gameObject.SetActive(false);
-                        SpeedTrialTileManager.Instance.getTopTiles.Push(gameObject);
+                        TileManager.Instance.getTopTiles.Push(gameObject);
                         break;
                 }
 

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of the black smoke shown when a hit costs a coin.
+/// </summary>
+public class BlackSmokePoolerScript : PoolerScript<BlackSmokePoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of coin pickup sounds.
+/// </summary>
+public class CoinSoundPoolerScript : PoolerScript<CoinSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of potion drinking sounds.
+/// </summary>
+public class DrinkSoundPoolerScript : PoolerScript<DrinkSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of bomb explosions.
+/// </summary>
+public class ExplodePoolerScript : PoolerScript<ExplodePoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of explosion sounds.
+/// </summary>
+public class ExplosionSoundPoolerScript : PoolerScript<ExplosionSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of the green gem pickup effect.
+/// </summary>
+public class GemGreenPoolerScript : PoolerScript<GemGreenPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of the red gem pickup effect.
+/// </summary>
+public class GemRedPoolerScript : PoolerScript<GemRedPoolerScript> { }

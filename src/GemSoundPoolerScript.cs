@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of gem pickup sounds.
+/// </summary>
+public class GemSoundPoolerScript : PoolerScript<GemSoundPoolerScript> { }

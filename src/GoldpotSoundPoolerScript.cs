@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of gold pot sounds.
+/// </summary>
+public class GoldpotSoundPoolerScript : PoolerScript<GoldpotSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of medipack sounds.
+/// </summary>
+public class MediPackSoundPoolerScript : PoolerScript<MediPackSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of the runner's hurt sounds.
+/// </summary>
+public class PlayerHurtSoundPoolerScript : PoolerScript<PlayerHurtSoundPoolerScript> { }

@@ -1,0 +1,4 @@
+/// <summary>
+/// Pool of power-up sounds.
+/// </summary>
+public class PowerUpSoundPoolerScript : PoolerScript<PowerUpSoundPoolerScript> { }
