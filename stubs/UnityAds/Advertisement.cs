@@ -1,6 +1,7 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements, an ad service), written for this project: no
-// video is fetched or shown. A video is ready once Initialize has been called; the result comes on
-// a later frame, after the video's length in real time, and is what the viewer (the host) chose.
+// video is fetched or shown. A video is ready once Initialize has been called and none is playing;
+// the result comes on a later frame, after the video's length in real time, and is what the viewer
+// (the host) chose.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -21,15 +22,17 @@ namespace UnityEngine.Advertisements
 
         public static float VideoSeconds = 2f;
 
+        static VideoPlayer player;
+
         public static bool isInitialized { get; private set; }
 
         public static void Initialize(string gameId) => isInitialized = true;
 
-        public static bool IsReady(string placementId) => isInitialized;
+        public static bool IsReady(string placementId) => isInitialized && player == null;
 
         public static void Show(string placementId, ShowOptions options)
         {
-            var player = new GameObject("Unity Ads video").AddComponent<VideoPlayer>();
+            player = new GameObject("Unity Ads video").AddComponent<VideoPlayer>();
             Object.DontDestroyOnLoad(player);
             player.StartCoroutine(player.Play(options, ViewerResult));
         }

@@ -51,8 +51,9 @@ namespace UnityEngine
         public bool loop;
 
         public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
         public void Play() => isPlaying = true;
-        public void PlayOneShot(AudioClip clip) => Debug.Log("(sound) " + clip?.name);
+        public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
     }
 
     public class Rigidbody : Component
