@@ -130,6 +130,9 @@ namespace UnityEngine
             Flush();
         }
 
+        /// <summary>Drops what is in memory, as a restart does; the next read loads the file.</summary>
+        internal static void Forget() => values = null;
+
         internal static void Flush()
         {
             if (!dirty) return;

@@ -76,10 +76,13 @@ namespace UnityEngine
                     foreach (Behaviour b in go.components.OfType<Behaviour>().ToArray()) Enable(b);
         }
 
-        /// <summary>Destroys every object and starts time, input and the scene afresh.</summary>
+        /// <summary>Destroys every object and starts time, input, the scene and PlayerPrefs afresh, as a
+        /// restart of the app does; the saved file stays.</summary>
         public static void Reset()
         {
             foreach (GameObject go in objects.Where(o => o.transform.parent is null).ToArray()) DestroyNow(go);
+            PlayerPrefs.Flush();
+            PlayerPrefs.Forget();
             coroutines.Clear(); invokes.Clear(); destroys.Clear(); pending.Clear(); Errors.Clear();
             tapNext = tapNow = false;
             activeScene = ""; sceneToLoad = null;
