@@ -324,7 +324,7 @@ public static class Scenes
         var runner = Runner;
         var thing = Make(tag, null, tag);
         thing.AddComponent<Collider>();
-        while (Vector3.Distance(runner.MyTransform.position, thing.transform.position) > 1f)
+        for (int frame = 0; frame < 300 && Vector3.Distance(runner.MyTransform.position, thing.transform.position) > 1f; frame++)
         {
             if (Vector3.Distance(runner.MyTransform.position, thing.transform.position) > 2f)
                 thing.transform.position = runner.MyTransform.position + (goingLeft ? Vector3.left : Vector3.forward) * 2f;

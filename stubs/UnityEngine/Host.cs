@@ -116,11 +116,9 @@ namespace UnityEngine
                 }
             invokes.RemoveAll(i => i.cancelled);
             if (sceneToLoad != null) LoadNow();
-            foreach (var d in destroys.Where(d => d.at <= Time.time).ToArray())
-            {
-                destroys.Remove(d);
-                DestroyNow(d.obj);
-            }
+            var due = destroys.Where(d => d.at <= Time.time).ToArray();
+            destroys.RemoveAll(d => d.at <= Time.time);
+            foreach (var d in due) DestroyNow(d.obj);
             PlayerPrefs.Flush();
             tapNow = false;
         }
