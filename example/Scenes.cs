@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     /// <summary>The tile items by index, as TileItemSpawn and TileCollider use them: item i is child i.</summary>
-    public static readonly string[] ItemTags = { "Untagged", "Coin", "Spike", "PickUpRed", "PickUpBlue", "PickUpGreen",
+    static readonly string[] ItemTags = { "Untagged", "Coin", "Spike", "PickUpRed", "PickUpBlue", "PickUpGreen",
         "GoldPot", "Fire", "Bomb", "Coconut", "Shield2", "Untagged", "Untagged", "Untagged", "Untagged", "Untagged",
         "Posion", "ShrinkPosion", "Accelerator2", "Untagged", "Enemy", "MediPack", "Untagged", "Untagged", "MediPack" };
 

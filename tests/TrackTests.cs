@@ -33,6 +33,15 @@ public class TrackTests : World
         second.SendMessage("OnBecameInvisible");
         Assert.Equal(35, GameObject.FindGameObjectsWithTag("Tile").Length);
         Assert.Equal(End(tile), tiles.currentTile.transform.position);
+        GameObject start = Start, scenery = null;
+        Host.Build(() => scenery = Scenes.Make("Scenery").AddComponent<makeInactive>().gameObject);
+        start.SendMessage("OnBecameInvisible");
+        scenery.SendMessage("OnBecameInvisible");
+        Assert.False(scenery.activeSelf);
+        Host.Run(5.9f);
+        Assert.True(start.activeSelf);
+        Host.Run(0.2f);
+        Assert.False(start.activeSelf);
     }
 
     [Fact]
