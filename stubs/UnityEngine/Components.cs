@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (Animator, Animation, AudioSource, AudioClip, Rigidbody, Collider,
-// Camera, LayerMask, Texture2D), written for this project. Nothing is drawn or played: each keeps
-// what it was told, so the host can read it back.
+// Camera, LayerMask, Texture2D), written for this project. Nothing is drawn or played; the
+// Animator keeps the state it was told to play, so the host can read it back.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -28,13 +28,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public string playing { get; private set; }
-
-        public bool Play(string animation)
-        {
-            playing = animation;
-            return true;
-        }
+        public bool Play(string animation) => true;
     }
 
     public class AudioClip : Object
@@ -50,10 +44,8 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
 
-        public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
-        public void Play() => isPlaying = true;
-        public void PlayOneShot(AudioClip clip) => lastOneShot = clip;
+        public void Play() { }
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Rigidbody : Component
@@ -61,10 +53,7 @@ namespace UnityEngine
         public bool isKinematic;
     }
 
-    public class Collider : Component
-    {
-        public bool isTrigger = true;
-    }
+    public class Collider : Component { }
 
     public class Camera : Behaviour
     {
@@ -74,10 +63,7 @@ namespace UnityEngine
         public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
     }
 
-    public struct LayerMask
-    {
-        public int value;
-    }
+    public struct LayerMask { }
 
     public class Texture2D : Object
     {
