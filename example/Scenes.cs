@@ -18,6 +18,9 @@ public static class Scenes
 
     static Transform canvas, prefabs;
     static GameObject onTile;
+    static SimplePeopleController runner;
+    static GhostScript police;
+    static ZombieScript3 killer;
     static readonly System.Collections.Generic.Queue<GameObject> passed = new System.Collections.Generic.Queue<GameObject>();
     static bool goingLeft;
 
@@ -33,7 +36,8 @@ public static class Scenes
         Host.Step();
     }
 
-    public static SimplePeopleController Runner => Object.FindObjectOfType<SimplePeopleController>();
+    /// <summary>The runner of the level last built.</summary>
+    public static SimplePeopleController Runner => runner;
     public static GameplayControllerLanvodex Gameplay => GameplayControllerLanvodex.instance;
 
     static void Build(string scene)
@@ -99,7 +103,7 @@ public static class Scenes
         var camera = Make("Main Camera", player.transform, "MainCamera");
         camera.AddComponent<SetResolution>().cam = camera.AddComponent<Camera>();
 
-        var c = player.AddComponent<SimplePeopleController>();
+        var c = runner = player.AddComponent<SimplePeopleController>();
         c.MyTransform = player.transform;
         c.Character = Enumerable.Range(0, 30).Select(i => Make("Character" + i, model.transform)).ToArray();
         c.Dialog = Enumerable.Range(0, 10).Select(i => Ui("Dialog" + i)).ToArray();
@@ -170,17 +174,16 @@ public static class Scenes
         goingLeft = false;
         Turns = TilesLeftBehind = 0;
 
-        var police = Make("Police", null, "Police");
-        police.transform.position = new Vector3(0f, 1f, -3f);
-        police.AddComponent<Collider>();
-        var ghost = police.AddComponent<GhostScript>();
+        var ghost = police = Make("Police", null, "Police").AddComponent<GhostScript>();
+        ghost.transform.position = new Vector3(0f, 1f, -3f);
+        ghost.gameObject.AddComponent<Collider>();
         ghost.controller = c;
-        var killer = Make("PoliceKiller").AddComponent<ZombieScript3>();
+        killer = Make("PoliceKiller").AddComponent<ZombieScript3>();
         killer.transform.position = new Vector3(0f, 1f, -9f);
         killer.Mytransform = killer.transform;
         killer.mainCharacter = player;
-        killer.police = police;
-        killer.policetransform = police.transform;
+        killer.police = ghost.gameObject;
+        killer.policetransform = ghost.transform;
         killer.controller = c;
         killer.ghostScript = ghost;
         killer.ZamBody = Make("ZamBody", killer.transform);
@@ -192,8 +195,8 @@ public static class Scenes
         chaser.mainCharacter = player;
         chaser.mainCharacterTransform = player.transform;
         chaser.controller = c;
-        chaser.police = police;
-        chaser.policetransform = police.transform;
+        chaser.police = ghost.gameObject;
+        chaser.policetransform = ghost.transform;
         chaser.ghostScript = ghost;
         chaser.ZamBody = Make("ZamBody", chaser.transform);
         chaser.rigidBody = chaser.gameObject.AddComponent<Rigidbody>();
@@ -293,11 +296,9 @@ public static class Scenes
 
     static void HostPart()
     {
-        var killer = Object.FindObjectOfType<ZombieScript3>();
-        var ghost = Object.FindObjectOfType<GhostScript>();
-        if (killer != null && ghost != null && !ghost.pkilled && Vector3.Distance(killer.transform.position, ghost.transform.position) < 1f)
-            killer.SendMessage("OnTriggerEnter", ghost.GetComponent<Collider>());
-        var runner = Runner;
+        if (killer != null && killer.gameObject.activeInHierarchy && police != null && police.gameObject.activeInHierarchy &&
+            !police.pkilled && Vector3.Distance(killer.transform.position, police.transform.position) < 1f)
+            killer.SendMessage("OnTriggerEnter", police.GetComponent<Collider>());
         if (runner == null || !runner.isPlaying || onTile == null) return;
         Vector3 end = onTile.transform.GetChild(0).GetChild(0).position, p = runner.MyTransform.position;
         if (goingLeft ? p.x > end.x : p.z < end.z) return;
@@ -321,7 +322,6 @@ public static class Scenes
     /// reaches it, when physics sends the runner the trigger.</summary>
     public static GameObject Meet(string tag)
     {
-        var runner = Runner;
         var thing = Make(tag, null, tag);
         thing.AddComponent<Collider>();
         for (int frame = 0; frame < 300 && Vector3.Distance(runner.MyTransform.position, thing.transform.position) > 1f; frame++)
