@@ -16,6 +16,9 @@ public static class Scenes
         "GoldPot", "Fire", "Bomb", "Coconut", "Shield2", "Untagged", "Untagged", "Untagged", "Untagged", "Untagged",
         "Posion", "ShrinkPosion", "Accelerator2", "Untagged", "Enemy", "MediPack", "Untagged", "Untagged", "MediPack" };
 
+    /// <summary>The level scenes, as GameplayControllerLanvodex names them; other scenes are menus.</summary>
+    static readonly string[] LevelScenes = { "Level1", "Level2A", "Level3A", "Level4A", "Level5B", "Level6" };
+
     static Transform canvas, prefabs;
     static GameObject onTile;
     static SimplePeopleController runner;
@@ -29,10 +32,12 @@ public static class Scenes
 
     public static void Install() => Host.SceneBuilder = Build;
 
-    /// <summary>Loads a scene and steps the frame in which the load takes effect.</summary>
+    /// <summary>Loads a scene and steps the frame in which the load takes effect. A level is loaded
+    /// as the game's buttons load one: the loading panel shows until the new scene is in.</summary>
     public static void Load(string scene)
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+        if (LevelScenes.Contains(scene) && LoadingScreen.instance != null) LoadingScreen.instance.PlayLoadingScreen();
         Host.Step();
     }
 
@@ -60,7 +65,7 @@ public static class Scenes
             Make("MainMenu").AddComponent<MainMenuController>().signInText = Label("SignInText", "Sign In");
             Set(Make("ResolutionMenu").AddComponent<ResolutionMenu>(), "QualitySettingText", Label("QualityText"));
         }
-        else if (scene.StartsWith("Level")) Level();
+        else if (LevelScenes.Contains(scene)) Level();
     }
 
     static void Level()
