@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
@@ -14,6 +15,13 @@ public class MainMenuController : MonoBehaviour {
 		if (instance == null) {
 			instance = this;
 		}
+	}
+
+	IEnumerator Start () {
+		// A frame later, so that on the first scene LeaderboardsController.Start has activated Play Games.
+		yield return null;
+		LeaderboardsController.instance.CheckGPStatus ();
+		UpdateGPSignInStatus ();
 	}
 
 	public void UpdateGPSignInStatus () {

@@ -11,7 +11,7 @@ public class MenuTests : World
     static void MainMenu()
     {
         Scenes.Load("MainMenu2");
-        Host.Step();
+        Host.Step(2);
     }
 
     [Fact]
@@ -36,6 +36,7 @@ public class MenuTests : World
         Scenes.Load("LevelMenu");
         Assert.Equal(50, play.BestScores["LEADERBOARD_ID_L2_SCORE"]);
         MainMenu();
+        Assert.Equal("Signed In", MainMenuController.instance.signInText.text);
         LeaderboardsController.instance.LogInOrLogOutGoogleLeaderboards();
         Assert.False(boards.GPSignIn);
         Assert.Equal("Signed Out", MainMenuController.instance.signInText.text);
