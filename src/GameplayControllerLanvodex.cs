@@ -209,6 +209,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 			// CancelInvoke with no arguments cancels every Invoke on this component, not only the
 			// coin counter.
 			CancelInvoke();
+			temporaryCurrentCoinCount = GameController.instance.coins;
 			coinsText.transform.localScale = new Vector3(1f,1f,1f);
 		}
 	}
@@ -258,7 +259,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -337,7 +338,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -386,7 +387,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -419,6 +420,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		ShopLivesController.instance.buyCoinForLivesBTN.SetActive(false);
 		ShopLivesController.instance.buyLivesBTN.interactable = true;
 		ShopLivesController.instance.fromEarnLives = false;
+		earnLivesVideo = false;
 		
 		AppAdvisory.SharingSystem.VSSHARE.DOOpenScreenshotButton();
 		
@@ -436,7 +438,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -468,7 +470,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -507,7 +509,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -730,7 +732,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		
 		earnLivesPanel.SetActive (false);
 		
-		rewardPanelAnim.gameObject.SetActive(false);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive(false);
 		
 		if (movieForCharacterPanel != null) {
 			movieForCharacterPanel.SetActive(false);
@@ -744,6 +746,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		// reward.
 		fromEarnCoinButton = true;
 		unlockCharacter = false;
+		earnLivesVideo = false;
 	}
 	
 	public void PrompUserToWatchVideoForChar(){
@@ -753,7 +756,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		
 		playerDiedPanel.SetActive(false);
 		
-		rewardPanelAnim.gameObject.SetActive(false);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive(false);
 		
 		if (movieForCharacterPanel != null) {
 			movieForCharacterPanel.SetActive(true);
@@ -763,6 +766,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		fromEarnCoinButton = false;
 		// Route the next completed ad to the character unlock.
 		unlockCharacter = true;
+		earnLivesVideo = false;
 	}
 	
 	
@@ -833,7 +837,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		rewardPanelAnim.gameObject.SetActive (true);
+		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
 		
 		if (rewardPanelAnim != null) {
 			rewardPanelAnim.Play ("Slide In");
@@ -891,11 +895,10 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 			MusicController.instance.PlayUnlockCharSound();
 		}
 		
-		// The loop compares the array position with the player index, but the array is indexed
-		// 0..4 while the player indices are 8, 12, 29, 1, 11. The chain below turns the index into
-		// the array slot to show.
+		// The array is indexed 0..4 while the player indices are 8, 12, 29, 1, 11, so the loop
+		// keeps the slot of the unlocked player and the chain below shows it.
 		for (int i = 0; i < character.Length; i++) {
-			if (i == unlockCharacterIndex) {
+			if (i == System.Array.IndexOf (new int[] {8, 12, 29, 1, 11}, unlockCharacterIndex)) {
 				continue;
 			} else {
 				character[i].SetActive (false);

@@ -49,7 +49,8 @@ public class LeaderboardsController : MonoBehaviour {
 
 	void OnLevelWasLoaded () {
 		// Scores and awards are synced only when a menu scene loads, not during play.
-		if (Application.loadedLevelName == "LevelMenu" || Application.loadedLevelName == "MainMenu" || Application.loadedLevelName == "MainMenu2") {
+		// A copy that MakeSingleton is removing gets the message too, before its Start has run.
+		if (instance == this && (Application.loadedLevelName == "LevelMenu" || Application.loadedLevelName == "MainMenu" || Application.loadedLevelName == "MainMenu2")) {
 			CheckIfThereAreAnyUnlockedAchievements ();
 		}
 	}

@@ -90,6 +90,7 @@ public class SimplePeopleController : MonoBehaviour
     bool ShowDialog5;
     bool ShowDialog6;
     bool ShowDialog7;
+    bool ShowDialog8;
 
 
     public Button restartButton;
@@ -162,7 +163,7 @@ public class SimplePeopleController : MonoBehaviour
     public bool lyingDown;
     bool normalDeath;
     public float flashSpeed = 5f;
-    public Color flashColour = new Color(255f, 0f, 0f, 120f);
+    public Color flashColour = new Color(1f, 0f, 0f, 120f / 255f);
     public bool DisableScalePlus;
     bool startedCountingScore;
     /// <summary>
@@ -630,16 +631,16 @@ void Start()
                     ShowDialog6 = true;
                 }
 
-                speedSlider.value = 18f;
+                speedSlider.value = 17f;
             }
             else if (score >= 800 && score < 900)
             {
                 speed = NitroSpeed + 3.2f;
 
-                if (ShowDialog6 == false)
+                if (ShowDialog7 == false)
                 {
                     Dialog[1].SetActive(true);
-                    ShowDialog6 = true;
+                    ShowDialog7 = true;
                 }
 
                 speedSlider.value = 17.5f;
@@ -648,10 +649,10 @@ void Start()
             {
                 speed = NitroSpeed + 3.7f;
 
-                if (ShowDialog6 == false)
+                if (ShowDialog8 == false)
                 {
                     Dialog[1].SetActive(true);
-                    ShowDialog6 = true;
+                    ShowDialog8 = true;
                 }
 
                 speedSlider.value = 18f;
@@ -899,25 +900,26 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = BlackSmokePoolerScript.current.GetPooledObject();
 
-                // An empty pool makes the handler return here. The effects, coin loss and health
-                // loss that follow are then skipped for this hit.
-                if (PooledObject == null) return;
+                // An empty pool skips only its effect; the coin loss and health loss still follow.
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position + spawnpos;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position + spawnpos;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
 
                 GameObject PooledObject1;
                 PooledObject1 = CoinPoolerScript1.current.GetPooledObject();
 
-                if (PooledObject1 == null) return;
+                if (PooledObject1 != null)
+                {
+                    PooledObject1.transform.position = this.MyTransform.position + spawnpos;
+                    PooledObject1.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject1.transform.position = this.MyTransform.position + spawnpos;
-                PooledObject1.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject1.SetActive(true);
+                    PooledObject1.SetActive(true);
+                }
 
 
                 if (GameController.instance.isSoundEffectOn == true)
@@ -925,11 +927,12 @@ void Start()
                     GameObject soundfx;
                     soundfx = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                    if (soundfx == null) return;
-
-                    soundfx.transform.position = this.MyTransform.position;
-                    soundfx.transform.rotation = this.MyTransform.rotation;
-                    soundfx.SetActive(true);
+                    if (soundfx != null)
+                    {
+                        soundfx.transform.position = this.MyTransform.position;
+                        soundfx.transform.rotation = this.MyTransform.rotation;
+                        soundfx.SetActive(true);
+                    }
                 }
 
                 goldCoinCount--;
@@ -985,12 +988,13 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = GemRedPoolerScript.current.GetPooledObject();
 
-                if (PooledObject == null) return;
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
 
                 if (GameController.instance.isSoundEffectOn == true)
@@ -998,11 +1002,12 @@ void Start()
                     GameObject PooledObject2;
                     PooledObject2 = GemSoundPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject2 == null) return;
-
-                    PooledObject2.transform.position = this.MyTransform.position;
-                    PooledObject2.transform.rotation = this.MyTransform.rotation;
-                    PooledObject2.SetActive(true);
+                    if (PooledObject2 != null)
+                    {
+                        PooledObject2.transform.position = this.MyTransform.position;
+                        PooledObject2.transform.rotation = this.MyTransform.rotation;
+                        PooledObject2.SetActive(true);
+                    }
                 }
 
                 GemToGold();
@@ -1017,23 +1022,25 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = GemPoolerScript.current.GetPooledObject();
 
-                if (PooledObject == null) return;
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
                 if (GameController.instance.isSoundEffectOn == true)
                 {
                     GameObject PooledObject2;
                     PooledObject2 = GemSoundPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject2 == null) return;
-
-                    PooledObject2.transform.position = this.MyTransform.position;
-                    PooledObject2.transform.rotation = this.MyTransform.rotation;
-                    PooledObject2.SetActive(true);
+                    if (PooledObject2 != null)
+                    {
+                        PooledObject2.transform.position = this.MyTransform.position;
+                        PooledObject2.transform.rotation = this.MyTransform.rotation;
+                        PooledObject2.SetActive(true);
+                    }
                 }
 
                 GemToGold();
@@ -1046,12 +1053,13 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = GemGreenPoolerScript.current.GetPooledObject();
 
-                if (PooledObject == null) return;
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
 
                 if (GameController.instance.isSoundEffectOn == true)
@@ -1059,11 +1067,12 @@ void Start()
                     GameObject PooledObject2;
                     PooledObject2 = GemSoundPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject2 == null) return;
-
-                    PooledObject2.transform.position = this.MyTransform.position;
-                    PooledObject2.transform.rotation = this.MyTransform.rotation;
-                    PooledObject2.SetActive(true);
+                    if (PooledObject2 != null)
+                    {
+                        PooledObject2.transform.position = this.MyTransform.position;
+                        PooledObject2.transform.rotation = this.MyTransform.rotation;
+                        PooledObject2.SetActive(true);
+                    }
                 }
 
                 GemToGold();
@@ -1077,23 +1086,25 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = CoinPoolerScript.current.GetPooledObject();
 
-                if (PooledObject == null) return;
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
                 if (GameController.instance.isSoundEffectOn == true)
                 {
                     GameObject PooledObject2;
                     PooledObject2 = CoinSoundPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject2 == null) return;
-
-                    PooledObject2.transform.position = this.MyTransform.position;
-                    PooledObject2.transform.rotation = this.MyTransform.rotation;
-                    PooledObject2.SetActive(true);
+                    if (PooledObject2 != null)
+                    {
+                        PooledObject2.transform.position = this.MyTransform.position;
+                        PooledObject2.transform.rotation = this.MyTransform.rotation;
+                        PooledObject2.SetActive(true);
+                    }
                 }
 
                 goldCoinCount++;
@@ -1108,12 +1119,13 @@ void Start()
                 GameObject PooledObject;
                 PooledObject = CoinPoolerScript.current.GetPooledObject();
 
-                if (PooledObject == null) return;
+                if (PooledObject != null)
+                {
+                    PooledObject.transform.position = this.MyTransform.position;
+                    PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                PooledObject.transform.position = this.MyTransform.position;
-                PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                PooledObject.SetActive(true);
+                    PooledObject.SetActive(true);
+                }
 
 
 
@@ -1122,11 +1134,12 @@ void Start()
                     GameObject PooledObject2;
                     PooledObject2 = GoldpotSoundPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject2 == null) return;
-
-                    PooledObject2.transform.position = this.MyTransform.position;
-                    PooledObject2.transform.rotation = this.MyTransform.rotation;
-                    PooledObject2.SetActive(true);
+                    if (PooledObject2 != null)
+                    {
+                        PooledObject2.transform.position = this.MyTransform.position;
+                        PooledObject2.transform.rotation = this.MyTransform.rotation;
+                        PooledObject2.SetActive(true);
+                    }
                 }
 
                 goldCoinCount = goldCoinCount + 3;
@@ -1186,11 +1199,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
                     obstacleHit = true;
                     health = health - 2;
@@ -1224,11 +1238,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     //* Print out message Hurt*//
@@ -1250,32 +1265,35 @@ void Start()
                     GameObject PooledObject;
                     PooledObject = ExplodePoolerScript.current.GetPooledObject();
 
-                    if (PooledObject == null) return;
+                    if (PooledObject != null)
+                    {
+                        PooledObject.transform.position = this.MyTransform.position;
+                        PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                    PooledObject.transform.position = this.MyTransform.position;
-                    PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                    PooledObject.SetActive(true);
+                        PooledObject.SetActive(true);
+                    }
 
                     if (GameController.instance.isSoundEffectOn == true)
                     {
                         GameObject soundfx;
                         soundfx = ExplosionSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
 
                         GameObject soundfx1;
                         soundfx1 = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx1 == null) return;
-
-                        soundfx1.transform.position = this.MyTransform.position;
-                        soundfx1.transform.rotation = this.MyTransform.rotation;
-                        soundfx1.SetActive(true);
+                        if (soundfx1 != null)
+                        {
+                            soundfx1.transform.position = this.MyTransform.position;
+                            soundfx1.transform.rotation = this.MyTransform.rotation;
+                            soundfx1.SetActive(true);
+                        }
                     }
 
                     // A bomb costs 5 health when unprotected. Protected, it still explodes but
@@ -1314,9 +1332,10 @@ void Start()
                         GameObject soundfx;
                         soundfx = PowerUpSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.SetActive(true);
+                        }
                     }
                     // Restarts the ShieldTime countdown that Update checks.
                     timer4 = 0;
@@ -1340,11 +1359,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     health = health - 3;
@@ -1366,12 +1386,13 @@ void Start()
                     GameObject PooledObject;
                     PooledObject = GemPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject == null) return;
+                    if (PooledObject != null)
+                    {
+                        PooledObject.transform.position = this.MyTransform.position;
+                        PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                    PooledObject.transform.position = this.MyTransform.position;
-                    PooledObject.transform.rotation = this.MyTransform.rotation;
-
-                    PooledObject.SetActive(true);
+                        PooledObject.SetActive(true);
+                    }
 
 
                     if (GameController.instance.isSoundEffectOn == true)
@@ -1379,11 +1400,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = DrinkSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     // Resetting timer2 gives the growth a full timeBig seconds.
@@ -1412,11 +1434,13 @@ void Start()
                     GameObject PooledObject;
                     PooledObject = GemGreenPoolerScript.current.GetPooledObject();
 
-                    if (PooledObject == null) return;
-                    PooledObject.transform.position = this.MyTransform.position;
-                    PooledObject.transform.rotation = this.MyTransform.rotation;
+                    if (PooledObject != null)
+                    {
+                        PooledObject.transform.position = this.MyTransform.position;
+                        PooledObject.transform.rotation = this.MyTransform.rotation;
 
-                    PooledObject.SetActive(true);
+                        PooledObject.SetActive(true);
+                    }
 
 
 
@@ -1425,11 +1449,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = DrinkSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     if (Dialog[1].activeSelf == false && Dialog[2].activeSelf == false && Dialog[3].activeSelf == false && Dialog[7].activeSelf == false && Dialog[9].activeSelf == false)
@@ -1460,10 +1485,12 @@ void Start()
                             GameObject soundfx;
                             soundfx = PowerUpSoundPoolerScript.current.GetPooledObject();
 
-                            if (soundfx == null) return;
-                            soundfx.transform.position = this.MyTransform.position;
-                            soundfx.transform.rotation = this.MyTransform.rotation;
-                            soundfx.SetActive(true);
+                            if (soundfx != null)
+                            {
+                                soundfx.transform.position = this.MyTransform.position;
+                                soundfx.transform.rotation = this.MyTransform.rotation;
+                                soundfx.SetActive(true);
+                            }
                         }
 
                         // The integer Random.Range gives 0 to 2, picking one of three boost
@@ -1510,11 +1537,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = MediPackSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     health = 100;
@@ -1532,11 +1560,12 @@ void Start()
                         GameObject soundfx;
                         soundfx = MediPackSoundPoolerScript.current.GetPooledObject();
 
-                        if (soundfx == null) return;
-
-                        soundfx.transform.position = this.MyTransform.position;
-                        soundfx.transform.rotation = this.MyTransform.rotation;
-                        soundfx.SetActive(true);
+                        if (soundfx != null)
+                        {
+                            soundfx.transform.position = this.MyTransform.position;
+                            soundfx.transform.rotation = this.MyTransform.rotation;
+                            soundfx.SetActive(true);
+                        }
                     }
 
                     health = health + 10;

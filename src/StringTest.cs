@@ -23,8 +23,8 @@ public class StringTest : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads StringBuilder's private _str field by reflection instead of calling ToString(). The
-    /// result depends on that runtime-internal field existing.
+    /// Reads StringBuilder's private _str field by reflection instead of calling ToString(). A
+    /// runtime without that field gets ToString().
     /// </summary>
     public static string GarbageFreeString(StringBuilder sb)
     {
@@ -33,7 +33,7 @@ public class StringTest : MonoBehaviour
                 System.Reflection.BindingFlags.NonPublic |
                 System.Reflection.BindingFlags.Instance
             )
-            .GetValue(sb);
+            ?.GetValue(sb) ?? sb.ToString();
         return ret;
     }
 }

@@ -98,6 +98,10 @@ public class RunTests : World
         Touch(runner, spare);
         Assert.True(spare.activeSelf);
         Assert.Equal(2, Used(MediPackSoundPoolerScript.current));
+        Exhaust(MediPackSoundPoolerScript.current);
+        runner.health = 50f;
+        Touch(runner, Thing("MediPack"));
+        Assert.Equal(60f, runner.health);
     }
 
     [Fact]
@@ -108,6 +112,8 @@ public class RunTests : World
         Touch(runner, Thing("Spike"));
         Assert.Equal(98f, runner.health);
         Assert.True(runner.obstacleHit);
+        Host.Step();
+        Assert.InRange(runner.damageImage.color.a, 0.1f, 0.9f);
         Touch(runner, Thing("Fire"));
         Assert.Equal(96f, runner.health);
         Assert.True(runner.Dialog[3].activeSelf);
@@ -157,6 +163,7 @@ public class RunTests : World
     public void AShieldPickupLastsItsTime()
     {
         SimplePeopleController runner = Run();
+        Exhaust(PowerUpSoundPoolerScript.current);
         Touch(runner, Thing("Shield2"));
         Assert.True(runner.haveShield);
         Assert.True(runner.Shield.activeSelf);

@@ -100,6 +100,13 @@ public class VideoTests : World
             Assert.Equal("Video Skipped, No Reward!", gameplay.watchVideoText2.text);
             Assert.Equal(coins, game.coins);
             Assert.Equal(lives, game.lives);
+            gameplay.CloseLivesRewardPanel();
+            Advertisement.ViewerResult = ShowResult.Finished;
+            gameplay.PrompUserToWatchVideo();
+            gameplay.WatchVideoToEarnExtraLives();
+            Host.Run(Advertisement.VideoSeconds + 0.1f);
+            Assert.Equal(lives, game.lives);
+            Assert.True(game.coins > coins);
         }
         finally
         {

@@ -66,6 +66,13 @@ public abstract class World : IDisposable
 
     protected static int Used(SuperchargedPoolerScript pool) => pool.pooledObjects.Count(o => o.activeSelf);
 
+    /// <summary>A pool that may not grow, with every copy in use.</summary>
+    protected static void Exhaust(SuperchargedPoolerScript pool)
+    {
+        pool.willGrow = false;
+        pool.pooledObjects.ForEach(o => o.SetActive(true));
+    }
+
     /// <summary>Seeds Random so that the next draws give what the test wants.</summary>
     protected static void Seed(Func<bool> wanted)
     {
