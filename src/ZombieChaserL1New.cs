@@ -48,7 +48,7 @@ public class ZombieChaserL1New : MonoBehaviour
 
     public UnityEngine.UI.Image damageImage;
     public float flashSpeed = 5f;
-    public Color flashColour = new Color(255f, 0f, 0f, 120f);
+    public Color flashColour = new Color(1f, 0f, 0f, 120f / 255f);
     private bool damaged;
 
     private bool approaching;
@@ -386,11 +386,12 @@ public class ZombieChaserL1New : MonoBehaviour
         {
             activateAttack = true;
             var particle = LaserPoolerScript.current.GetPooledObject();
-            // With no pooled particle free, the method returns before starting the transformation,
-            // though activateAttack is already true and it will not retry.
-            if (particle == null) return;
-            particle.transform.position = policetransform.position;
-            particle.SetActive(true);
+            // With no pooled particle free, the transformation still starts, without the particle.
+            if (particle != null)
+            {
+                particle.transform.position = policetransform.position;
+                particle.SetActive(true);
+            }
             StartCoroutine(becomeZambie());
         }
 
@@ -433,15 +434,16 @@ public class ZombieChaserL1New : MonoBehaviour
         {
             speed = 0.1f;
             damaged = true;
-            // If no hurt sound is pooled, the early return also skips the coin loss, health loss
-            // and approach timing below.
+            // If no hurt sound is pooled, the hit lands silently.
             if (GameController.instance.isSoundEffectOn)
             {
                 var soundPrefab = PlayerHurtSoundPoolerScript.current.GetPooledObject();
-                if (soundPrefab == null) return;
-                soundPrefab.transform.position = Mytransform.position;
-                soundPrefab.transform.rotation = Mytransform.rotation;
-                soundPrefab.SetActive(true);
+                if (soundPrefab != null)
+                {
+                    soundPrefab.transform.position = Mytransform.position;
+                    soundPrefab.transform.rotation = Mytransform.rotation;
+                    soundPrefab.SetActive(true);
+                }
             }
             //part for coin
             controller.goldCoinCount--;
@@ -450,17 +452,20 @@ public class ZombieChaserL1New : MonoBehaviour
                 controller.goldCoinInGameText.text = controller.goldCoinCount + string.Empty;
                 Vector3 coinPopOffset = new Vector3(0f, 3f, 0f);
                 var blckSmokeEffect = BlackSmokePoolerScript.current.GetPooledObject();
-                // A missing pooled effect returns before the health loss, so that hit costs a coin
-                // only.
-                if (blckSmokeEffect == null) return;
-                blckSmokeEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
-                blckSmokeEffect.transform.rotation = Mytransform.rotation;
-                blckSmokeEffect.SetActive(true);
+                // A missing pooled effect is skipped; the health loss still follows.
+                if (blckSmokeEffect != null)
+                {
+                    blckSmokeEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
+                    blckSmokeEffect.transform.rotation = Mytransform.rotation;
+                    blckSmokeEffect.SetActive(true);
+                }
                 var cPopupEffect = CoinPoolerScript1.current.GetPooledObject();
-                if (cPopupEffect == null) return;
-                cPopupEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
-                cPopupEffect.transform.rotation = Mytransform.rotation;
-                cPopupEffect.SetActive(true);
+                if (cPopupEffect != null)
+                {
+                    cPopupEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
+                    cPopupEffect.transform.rotation = Mytransform.rotation;
+                    cPopupEffect.SetActive(true);
+                }
             }
             else
             {

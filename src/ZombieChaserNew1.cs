@@ -39,7 +39,7 @@ public class ZombieChaserNew1 : MonoBehaviour
     public GameObject particleSys;
     public UnityEngine.UI.Image damageImage;
     public float flashSpeed = 5f;
-    public Color flashColour = new Color(255f, 0f, 0f, 120f);
+    public Color flashColour = new Color(1f, 0f, 0f, 120f / 255f);
     private bool damaged;
     private bool approaching;
     private bool stopApproaching;
@@ -395,12 +395,14 @@ public class ZombieChaserNew1 : MonoBehaviour
             if (GameController.instance.isSoundEffectOn)
             {
                 var soundPrefab = PlayerHurtSoundPoolerScript.current.GetPooledObject();
-                // A missing pooled sound returns before health loss and approach timing, so that
-                // hit does nothing.
-                if (soundPrefab == null) return;
-                soundPrefab.transform.position = Mytransform.position;
-                soundPrefab.transform.rotation = Mytransform.rotation;
-                soundPrefab.SetActive(true);
+                // A missing pooled sound is skipped; the health loss and approach timing still
+                // follow.
+                if (soundPrefab != null)
+                {
+                    soundPrefab.transform.position = Mytransform.position;
+                    soundPrefab.transform.rotation = Mytransform.rotation;
+                    soundPrefab.SetActive(true);
+                }
             }
             // Health is taken before the coin step, so pre-game hits cost health but no coins.
             controller.health -= 10f;
@@ -420,17 +422,20 @@ public class ZombieChaserNew1 : MonoBehaviour
                     controller.goldCoinInGameText.text = controller.goldCoinCount.ToString();
                     Vector3 coinPopOffset = new Vector3(0f, coinPopHeight, 0f);
                     var blckSmokeEffect = BlackSmokePoolerScript.current.GetPooledObject();
-                    // A missing pooled effect returns after health and coin loss, but before the
-                    // approach timing is rolled.
-                    if (blckSmokeEffect == null) return;
-                    blckSmokeEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
-                    blckSmokeEffect.transform.rotation = Mytransform.rotation;
-                    blckSmokeEffect.SetActive(true);
+                    // A missing pooled effect is skipped; the approach timing is still rolled.
+                    if (blckSmokeEffect != null)
+                    {
+                        blckSmokeEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
+                        blckSmokeEffect.transform.rotation = Mytransform.rotation;
+                        blckSmokeEffect.SetActive(true);
+                    }
                     var cPopupEffect = CoinPoolerScript1.current.GetPooledObject();
-                    if (cPopupEffect == null) return;
-                    cPopupEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
-                    cPopupEffect.transform.rotation = Mytransform.rotation;
-                    cPopupEffect.SetActive(true);
+                    if (cPopupEffect != null)
+                    {
+                        cPopupEffect.transform.position = mainCharacterTransform.position + coinPopOffset;
+                        cPopupEffect.transform.rotation = Mytransform.rotation;
+                        cPopupEffect.SetActive(true);
+                    }
                 }
                 else
                 {

@@ -42,9 +42,9 @@ public class ZombieScript : MonoBehaviour {
 
     public float flashSpeed = 5f;
     /// <summary>
-    /// Color takes components from 0 to 1, so 255 and 120 are treated as full red and full opacity.
+    /// Color takes components from 0 to 1: full red at an alpha of 120 out of 255.
     /// </summary>
-    public Color flashColour = new Color(255f, 0f, 0f, 120f);
+    public Color flashColour = new Color(1f, 0f, 0f, 120f / 255f);
     private bool damaged;
 
     public float timeBetweenApproach = 10f;
@@ -371,12 +371,13 @@ public class ZombieScript : MonoBehaviour {
 
             GameObject lightinstance = LaserPoolerScript.current.GetPooledObject();
 
-            // If the pool is empty the transformation coroutine never starts, though attacks are
-            // already enabled.
-            if (lightinstance == null) return;
-            lightinstance.transform.position = police.transform.position;
-            lightinstance.transform.rotation = transform.rotation;
-            lightinstance.SetActive(true);
+            // If the pool is empty the transformation coroutine still starts, without the effect.
+            if (lightinstance != null)
+            {
+                lightinstance.transform.position = police.transform.position;
+                lightinstance.transform.rotation = transform.rotation;
+                lightinstance.SetActive(true);
+            }
 
             StartCoroutine(becomeZambie());
         }
@@ -437,12 +438,14 @@ public class ZombieScript : MonoBehaviour {
             {
                 GameObject instance3 = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                // An empty pool returns early, skipping the coin and health loss for this hit and
-                // the interval re-roll.
-                if (instance3 == null) return;
-                instance3.transform.position = transform.position;
-                instance3.transform.rotation = transform.rotation;
-                instance3.SetActive(true);
+                // An empty pool skips only the sound; the coin and health loss and the interval
+                // re-roll still follow.
+                if (instance3 != null)
+                {
+                    instance3.transform.position = transform.position;
+                    instance3.transform.rotation = transform.rotation;
+                    instance3.SetActive(true);
+                }
             }
 
             // At one coin or fewer, the count is clamped to 0 and no coin-loss effects spawn.
@@ -455,18 +458,22 @@ public class ZombieScript : MonoBehaviour {
 
                 GameObject instance = BlackSmokePoolerScript.current.GetPooledObject();
 
-                // An empty effect pool also returns early and skips the health loss.
-                if (instance == null) return;
-                instance.transform.position = controller.transform.position + offset;
-                instance.transform.rotation = transform.rotation;
-                instance.SetActive(true);
+                // An empty effect pool skips only the effect, not the health loss.
+                if (instance != null)
+                {
+                    instance.transform.position = controller.transform.position + offset;
+                    instance.transform.rotation = transform.rotation;
+                    instance.SetActive(true);
+                }
 
                 GameObject instance2 = CoinPoolerScript1.current.GetPooledObject();
                 // If pooling fails it will return null
-                if (instance2 == null) return;
-                instance2.transform.position = controller.transform.position + offset;
-                instance2.transform.rotation = transform.rotation;
-                instance2.SetActive(true);
+                if (instance2 != null)
+                {
+                    instance2.transform.position = controller.transform.position + offset;
+                    instance2.transform.rotation = transform.rotation;
+                    instance2.SetActive(true);
+                }
             } else
             {
                 controller.goldCoinCount = 0;

@@ -247,10 +247,10 @@ public class ZombieScript2 : MonoBehaviour {
                 // Creatures outside local heights 1.2 to 2.7 are hidden.
                 if((base.transform.localPosition.y > 2.7) || (base.transform.localPosition.y < 1.2))
                 {
-                    base.gameObject.SetActive(false);
+                    ZamBody.SetActive(false);
                 } else
                 {
-                    base.gameObject.SetActive(true);
+                    ZamBody.SetActive(true);
                 }
             } else
             {
@@ -309,10 +309,12 @@ public class ZombieScript2 : MonoBehaviour {
                 
                 GameObject lightinstance = LaserPoolerScript.current.GetPooledObject();
 
-                if (lightinstance == null) return;
-                lightinstance.transform.position = Mytransform.position;
-                lightinstance.transform.rotation = Mytransform.rotation;
-                lightinstance.SetActive(true);
+                if (lightinstance != null)
+                {
+                    lightinstance.transform.position = Mytransform.position;
+                    lightinstance.transform.rotation = Mytransform.rotation;
+                    lightinstance.SetActive(true);
+                }
                 
         // A knockout rewards one coin and turns the creature off.
         controller.goldCoinCount += 1;
@@ -346,11 +348,13 @@ public class ZombieScript2 : MonoBehaviour {
             {
                 GameObject instance3 = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
-                // An empty sound pool returns early, so no damage is applied on that hit.
-                if (instance3 == null) return;
-                instance3.transform.position = Mytransform.position;
-                instance3.transform.rotation = Mytransform.rotation;
-                instance3.SetActive(true);
+                // An empty sound pool skips only the sound; the damage is still applied.
+                if (instance3 != null)
+                {
+                    instance3.transform.position = Mytransform.position;
+                    instance3.transform.rotation = Mytransform.rotation;
+                    instance3.SetActive(true);
+                }
             }
 
             controller.health -= 5f;

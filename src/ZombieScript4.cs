@@ -22,7 +22,7 @@ public class ZombieScript4 : MonoBehaviour
 	public GameObject particleSys;
 	public GameObject particleSysBlack;
 	public float flashSpeed = 5f;
-	public Color flashColour = new Color (255f, 0f, 0f, 120f);
+	public Color flashColour = new Color (1f, 0f, 0f, 120f / 255f);
 	public float timeBetweenApproach = 10f;
 	private float timeBetweenApproach1 = 2f;
 	public int timeBetweenApproach1A = 2;
@@ -322,12 +322,12 @@ public class ZombieScript4 : MonoBehaviour
 
 			if (GameController.instance.isSoundEffectOn) {
 				GameObject pooledObjTongue = PlayerHurtSoundPoolerScript.current.GetPooledObject();
-				// With an empty pool the method returns here, skipping the damage and the re-roll
-				// below.
-				if (pooledObjTongue == null) return;
-				pooledObjTongue.transform.position = transform.position; 
-				pooledObjTongue.transform.rotation = transform.rotation;
-				pooledObjTongue.SetActive(true);
+				// An empty pool skips only the sound; the damage and the re-roll below still run.
+				if (pooledObjTongue != null) {
+					pooledObjTongue.transform.position = transform.position; 
+					pooledObjTongue.transform.rotation = transform.rotation;
+					pooledObjTongue.SetActive(true);
+				}
 			}
 			controller.health -= 5;
 			controller.healthSlider.value = controller.health;
@@ -346,16 +346,18 @@ public class ZombieScript4 : MonoBehaviour
 
 					Vector3 pos = new Vector3 (0f, coinPopHeight, 0f);
 					GameObject pooledObjGold = BlackSmokePoolerScript.current.GetPooledObject();
-					if (pooledObjGold == null) return;
-					pooledObjGold.transform.position = controller.transform.position + pos; 
-					pooledObjGold.transform.rotation = transform.rotation;
-					pooledObjGold.SetActive(true);
+					if (pooledObjGold != null) {
+						pooledObjGold.transform.position = controller.transform.position + pos; 
+						pooledObjGold.transform.rotation = transform.rotation;
+						pooledObjGold.SetActive(true);
+					}
 
 					GameObject pooledObjCoin = CoinPoolerScript1.current.GetPooledObject();
-					if (pooledObjCoin == null) return;
-					pooledObjCoin.transform.position = controller.transform.position + pos;
-					pooledObjCoin.transform.rotation = transform.rotation;
-					pooledObjCoin.SetActive(true);
+					if (pooledObjCoin != null) {
+						pooledObjCoin.transform.position = controller.transform.position + pos;
+						pooledObjCoin.transform.rotation = transform.rotation;
+						pooledObjCoin.SetActive(true);
+					}
 				}
 				else {
 					controller.goldCoinCount = 0;

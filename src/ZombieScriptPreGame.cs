@@ -11,7 +11,7 @@ public class ZombieScriptPreGame : MonoBehaviour
 	public float preGameminDistance = 2f;
 	public GameObject mainCharacter;
 	public float flashSpeed = 5f;
-	public Color flashColour = new Color (255f, 0f, 0f, 120f);
+	public Color flashColour = new Color (1f, 0f, 0f, 120f / 255f);
 	private float speed;
 	private float timer;
 	public float zombieSpeed;
@@ -154,10 +154,11 @@ public class ZombieScriptPreGame : MonoBehaviour
 
 			if (GameController.instance.isSoundEffectOn) {
 				GameObject pooledObjTongue = PlayerHurtSoundPoolerScript.current.GetPooledObject();
-				if (pooledObjTongue == null) return;
-				pooledObjTongue.transform.position = transform.position; 
-				pooledObjTongue.transform.rotation = transform.rotation;
-				pooledObjTongue.SetActive(true);
+				if (pooledObjTongue != null) {
+					pooledObjTongue.transform.position = transform.position; 
+					pooledObjTongue.transform.rotation = transform.rotation;
+					pooledObjTongue.SetActive(true);
+				}
 			}
 			controller.health -= 5;
 			controller.healthSlider.value = controller.health;
