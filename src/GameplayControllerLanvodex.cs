@@ -259,9 +259,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 	}
@@ -338,9 +337,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 		
@@ -387,9 +385,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 		
@@ -438,9 +435,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 	}
@@ -470,9 +466,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 
@@ -509,9 +504,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 		
@@ -837,9 +831,8 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 		
 		// reward panel at bottom to show how close to the first break
-		if (rewardPanelAnim != null) rewardPanelAnim.gameObject.SetActive (true);
-		
 		if (rewardPanelAnim != null) {
+			rewardPanelAnim.gameObject.SetActive (true);
 			rewardPanelAnim.Play ("Slide In");
 		}
 		
