@@ -60,7 +60,7 @@ public class SimplePeopleController2 : MonoBehaviour
           childGo.SetActive(false);
         }
       }
-      GameObject particle = (GameObject)Instantiate(particleSys5, MyTransform.position, Quaternion.identity);
+      GameObject particle = Instantiate(particleSys5, MyTransform.position, Quaternion.identity);
       Destroy(particle, 2f);
       // Cleared at once so the burst and coroutine start only once per knockout.
       controller.turnOffPlayer = false;

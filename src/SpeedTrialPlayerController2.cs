@@ -62,8 +62,8 @@ public class SpeedTrialPlayerController2 : MonoBehaviour
                 }
             }
 
-            GameObject a = Instantiate(particleSys5, this.transform.position, Quaternion.identity) as GameObject;
-            Destroy(a, 2.0f);
+            GameObject particle = Instantiate(particleSys5, this.transform.position, Quaternion.identity);
+            Destroy(particle, 2.0f);
 
             // Cleared straight away so the hide-and-respawn runs once per request from the
             // controller.

@@ -197,11 +197,11 @@ public class TileManager : MonoBehaviour
 		{
 			// tilePrefabs needs at least two entries, 0 for left tiles and 1 for top tiles. Tiles
 			// stay inactive until spawned.
-			GameObject obj = Instantiate(tilePrefabs[0])as GameObject;
+			GameObject obj = Instantiate(tilePrefabs[0]);
 			obj.name = "leftTile";
 			obj.SetActive(false);
 			leftTiles.Push(obj);
-			obj = Instantiate(tilePrefabs[1])as GameObject;
+			obj = Instantiate(tilePrefabs[1]);
 			obj.name = "topTile";
 			obj.SetActive(false);
 			topTiles.Push(obj);

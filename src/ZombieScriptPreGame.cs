@@ -180,7 +180,7 @@ public class ZombieScriptPreGame : MonoBehaviour
 		if (other.tag == "Fork" || other.tag == "Hammer") {
 			if (GameController.instance.isSoundEffectOn) {controller.ZombieHurtSound ();}
 			gameObject.SetActive (false);
-			GameObject pSys = (GameObject) Instantiate (particleSys, transform.position, Quaternion.identity);
+			GameObject pSys = Instantiate (particleSys, transform.position, Quaternion.identity);
 			Destroy (pSys, 2);
 		}
 	}
