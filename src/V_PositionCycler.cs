@@ -16,9 +16,9 @@ public class V_PositionCycler : MonoBehaviour {
 		
 		// The weight runs 1 to 0 and back. With defaults the object swings from its start y down 6
 		// units and back every 10 s (1 / speed).
-		float newXPos = Mathf.Cos (Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f ;      
-		float xPos = minPos * newXPos + maxPos * ( 1- newXPos);
+		float weight = Mathf.Cos (Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f ;      
+		float newYPos = minPos * weight + maxPos * ( 1- weight);
 		
-    	Mytransform.position = new Vector3 (Mytransform.position.x,xPos , Mytransform.position.z);
+    	Mytransform.position = new Vector3 (Mytransform.position.x,newYPos , Mytransform.position.z);
 	}
 }

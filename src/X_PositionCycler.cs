@@ -23,9 +23,9 @@ public class X_PositionCycler : MonoBehaviour {
 		
 		// The same cosine sway on x: with defaults, from the start x to 6 units less and back
 		// every 10 seconds.
-		float newXPos = Mathf.Cos (Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f ;      
-		float zPos = minPos * newXPos + maxPos * ( 1- newXPos);
+		float weight = Mathf.Cos (Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f ;      
+		float newXPos = minPos * weight + maxPos * ( 1- weight);
 		
-		transform.position = new Vector3 (zPos,transform.position.y , transform.position.z);
+		transform.position = new Vector3 (newXPos,transform.position.y , transform.position.z);
 	}
 }
