@@ -21,7 +21,7 @@ public class TestPlayerController : MonoBehaviour
             isPlaying = true;
             // Direction starts at zero, so nothing moves until the first tap. After that, each tap
             // toggles between +Z and -X.
-            direction = (direction == Vector3.forward ? new Vector3(-1, 0, 0) : new Vector3(0, 0, 1));
+            direction = (direction == Vector3.forward ? Vector3.left : Vector3.forward);
         }
 
         // Overwrites speed every frame, so only maxspeed matters. Translate moves in local space.
