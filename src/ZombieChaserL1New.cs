@@ -70,7 +70,7 @@ public class ZombieChaserL1New : MonoBehaviour
     public int StartApproachScore = 100;
     private int ApproachAnimRandom;
     private bool eatPlayerDone;
-    private int zDeadandomNumber;
+    private int zDeadRandomNumber;
     private WaitForSeconds Wait = new WaitForSeconds(0.25f);
     private WaitForSeconds Wait2 = new WaitForSeconds(1f);
 
@@ -79,7 +79,7 @@ public class ZombieChaserL1New : MonoBehaviour
         speed = 0f;
         // Random.Range with int bounds excludes the upper bound, so this is 1 or 2, matching the
         // two death-pose cases below.
-        zDeadandomNumber = Random.Range(1, 3);
+        zDeadRandomNumber = Random.Range(1, 3);
     }
 
     private void Start()
@@ -281,7 +281,7 @@ public class ZombieChaserL1New : MonoBehaviour
                     // Clearing the x rotation left by LookAt keeps the zombie upright once gravity
                     // acts on it.
                     Mytransform.eulerAngles = new Vector3(0f, Mytransform.eulerAngles.y, Mytransform.eulerAngles.z);
-                    switch (zDeadandomNumber)
+                    switch (zDeadRandomNumber)
                     {
                         case 1:
                             animator.Play("zombie_attack_00");
@@ -316,7 +316,7 @@ public class ZombieChaserL1New : MonoBehaviour
                 else
                 {
                     speed = 0f;
-                    switch (zDeadandomNumber)
+                    switch (zDeadRandomNumber)
                     {
                         case 1:
                             animator.Play("Zombie_Walk");

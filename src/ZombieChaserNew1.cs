@@ -60,7 +60,7 @@ public class ZombieChaserNew1 : MonoBehaviour
     public int StartApproachScore = 100;
     private int ApproachAnimRandom;
     private bool eatPlayerDone;
-    private int zDeadandomNumber;
+    private int zDeadRandomNumber;
     public bool preGameActivityEnable;
     public bool preGameAttackEnable;
     public float preGameminDistance = 2f;
@@ -73,7 +73,7 @@ public class ZombieChaserNew1 : MonoBehaviour
     private void Awake()
     {
         speed = 0f;
-        zDeadandomNumber = Random.Range(1, 3);
+        zDeadRandomNumber = Random.Range(1, 3);
     }
 
     private void Start()
@@ -246,7 +246,7 @@ public class ZombieChaserNew1 : MonoBehaviour
                         speed2 = 0f;
                         rigidBody.isKinematic = false;
                         Mytransform.eulerAngles = new Vector3(0f, Mytransform.eulerAngles.y, Mytransform.eulerAngles.z);
-                        switch (zDeadandomNumber)
+                        switch (zDeadRandomNumber)
                         {
                             case 1:
                                 animator.Play("zombie_attack_00");
@@ -280,7 +280,7 @@ public class ZombieChaserNew1 : MonoBehaviour
                     else
                     {
                         speed = 0f;
-                        switch (zDeadandomNumber)
+                        switch (zDeadRandomNumber)
                         {
                             case 1:
                                 animator.Play("Zombie_Walk");

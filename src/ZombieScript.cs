@@ -71,7 +71,7 @@ public class ZombieScript : MonoBehaviour {
 
     private bool eatPlayerDone;
 
-    private int zDeadandomNumber;
+    private int zDeadRandomNumber;
 
     void Awake ()
 	{
@@ -100,7 +100,7 @@ public class ZombieScript : MonoBehaviour {
 
         // Random.Range with ints excludes the upper bound, so this is 1 or 2, matching the two
         // cases of the post-death switch.
-        zDeadandomNumber = Random.Range(1, 3);
+        zDeadRandomNumber = Random.Range(1, 3);
     }
 
     void Start ()
@@ -306,7 +306,7 @@ public class ZombieScript : MonoBehaviour {
         {
             speed = 0f;
 
-            switch (zDeadandomNumber)
+            switch (zDeadRandomNumber)
             {
                 case 1:
                     animator.Play("Zombie_Walk");

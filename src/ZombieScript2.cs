@@ -45,7 +45,7 @@ public class ZombieScript2 : MonoBehaviour {
   private bool attack;
   private bool eatPlayerDone;
 
-  private int zDeadandomNumber;
+  private int zDeadRandomNumber;
   private int zAttackRandomNumber;
 
   public GameObject particleSys;
@@ -93,7 +93,7 @@ public class ZombieScript2 : MonoBehaviour {
         distance1 = distance1d;
     }
 
-    zDeadandomNumber = Random.Range(1, 3);
+    zDeadRandomNumber = Random.Range(1, 3);
     zAttackRandomNumber = Random.Range(1, 4);
 }
 
@@ -121,7 +121,7 @@ public class ZombieScript2 : MonoBehaviour {
             }
             else
             {
-                switch (zDeadandomNumber)
+                switch (zDeadRandomNumber)
                 {
                     case 1:
                         animator.Play("zombie_attack_00");
@@ -264,7 +264,7 @@ public class ZombieScript2 : MonoBehaviour {
                         speed2 = 0f;
                         Mytransform.eulerAngles = new Vector3(0f, Mytransform.eulerAngles.y, Mytransform.eulerAngles.z);
 
-                        switch (zDeadandomNumber)
+                        switch (zDeadRandomNumber)
                         {
                             case 1:
                                 animator.Play("zombie_attack_00");

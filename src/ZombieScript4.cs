@@ -63,7 +63,7 @@ public class ZombieScript4 : MonoBehaviour
 	private float timer3;
 	private int ApproachAnimRandom;
 	private bool eatPlayerDone;
-	private int zDeadandomNumber;
+	private int zDeadRandomNumber;
 	public bool preGameActivityEnable;
 	public bool preGameAttackEnable;
 
@@ -88,7 +88,7 @@ public class ZombieScript4 : MonoBehaviour
 
 		// The int max is exclusive, so this is 1 or 2; it picks the pose held after the player is
 		// eaten.
-		zDeadandomNumber = Random.Range (1, 3);
+		zDeadRandomNumber = Random.Range (1, 3);
 
 		// mainCharacter must be assigned in the inspector before Awake, or this throws.
 		controller = mainCharacter.GetComponent<SimplePeopleController>();
@@ -230,7 +230,7 @@ public class ZombieScript4 : MonoBehaviour
 				StartCoroutine (EatPlayer ());
 			} else if (eatPlayerDone) {
 				speed = 0;
-				switch (zDeadandomNumber) {
+				switch (zDeadRandomNumber) {
 					case 1: animator.Play ("Zombie_Walk"); break; 
 					case 2: animator.Play ("Zombie_Idle"); break; 
 				}
