@@ -32,7 +32,7 @@ public class LeaderboardsController : MonoBehaviour {
 	/// the level milestones and 4-7 are the collectable groups, as
 	/// CheckIfThereAreAnyUnlockedAchievements assumes.
 	/// </summary>
-	private string[] achievements_names = {"ACHIEVEMENT_ID_UNLOCKED_10_LEVELS", "ACHIEVEMENT_ID_UNLOCKED_20_LEVELS", "ACHIEVEMENT_ID_UNLOCKED_30_LEVELS", "ACHIEVEMENT_ID_UNLOCKED_40_LEVELS", "ACHIEVEMENT_ID_PICKEDUP_10_COLLECTABLES", "ACHIEVEMENT_ID_PICKEDUP_20_COLLECTABLES", "ACHIEVEMENT_ID_PICKEDUP_30_COLLECTABLES", "ACHIEVEMENT_ID_PICKEDUP_40_COLLECTABLES"};
+	private string[] achievements_names = {unlocked_10_levels, unlocked_20_levels, unlocked_30_levels, unlocked_40_levels, pickedup_10_collectables, pickedup_20_collectables, pickedup_30_collectables, pickedup_40_collectables};
 
 	public bool GPSignIn;
 
