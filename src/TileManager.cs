@@ -147,8 +147,8 @@ public class TileManager : MonoBehaviour
 		int count = leftTiles.Count + topTiles.Count;
 		// 80 is the full size of both pools from createTiles(40), so this is the number of tiles
 		// out. No tile is placed once 35 are out.
-		int mediumStretchIndex = 80 - count;
-		if (mediumStretchIndex < 35)
+		int tilesOut = 80 - count;
+		if (tilesOut < 35)
         {
             // The upper bound is exclusive. At score 250 in the top phase the roll is 0..7: a left
             // tile on 0 (1 in 8), a top tile otherwise (7 in 8).
