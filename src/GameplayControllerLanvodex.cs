@@ -265,7 +265,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator GivePlayerLivesRewardAfterWatchingVideo(){
+	private IEnumerator GiveDeathPromptCoinsAfterWatchingVideo(){
 		// Random.Range with ints excludes the upper bound, so 0..4 is always matched and the else
 		// branch never runs. 400 is twice as likely as the other amounts.
 		int RewardSelect = Random.Range (0, 5);
@@ -347,7 +347,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		StartCoroutine (UpdateCoinsOnMenu());
 	}
 	
-	private IEnumerator GivePlayerLivesRewardAfterWatchingVideo2(){  // extra lives
+	private IEnumerator GiveExtraLivesAfterWatchingVideo(){
 		
 		GameController.instance.lives = GameController.instance.lives + NumberOfLivesRewarded;
 		
@@ -541,13 +541,13 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 	/// </summary>
 	public  void VideoWatchedGivePlayerLives(){
 		if (earnLivesVideo) {
-			StartCoroutine (GivePlayerLivesRewardAfterWatchingVideo2 ());
+			StartCoroutine (GiveExtraLivesAfterWatchingVideo ());
 		} else if (fromEarnCoinButton) {
-			StartCoroutine(GivePlayerLivesRewardAfterWatchingVideo3());
+			StartCoroutine(GiveEarnCoinsRewardAfterWatchingVideo());
 		} else if (unlockCharacter) {
-			StartCoroutine(GivePlayerLivesRewardAfterWatchingVideo4());
+			StartCoroutine(UnlockCharacterAfterWatchingVideo());
 		} else {
-			StartCoroutine (GivePlayerLivesRewardAfterWatchingVideo ());
+			StartCoroutine (GiveDeathPromptCoinsAfterWatchingVideo ());
 		}
 	}
 	
@@ -764,7 +764,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 	}
 	
 	
-	private IEnumerator GivePlayerLivesRewardAfterWatchingVideo3(){
+	private IEnumerator GiveEarnCoinsRewardAfterWatchingVideo(){
 		int RewardSelect = Random.Range (0, 5);
 		int RewardCoins = 0;
 		if (RewardSelect ==0){
@@ -846,7 +846,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 		fromEarnCoinButton = false;
 	}
 	
-	private IEnumerator GivePlayerLivesRewardAfterWatchingVideo4(){
+	private IEnumerator UnlockCharacterAfterWatchingVideo(){
 		confetti.SetActive(true);
 		unlockCharBtn.SetActive (false);
 		
