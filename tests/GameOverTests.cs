@@ -4,7 +4,7 @@ using AppAdvisory.SharingSystem;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: death, game over and the game-over screen.</summary>
+/// <summary>Death, game over and the game-over screen.</summary>
 public class GameOverTests : World
 {
     [Fact]

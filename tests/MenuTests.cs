@@ -5,7 +5,7 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 14 and the saved data: leaderboards, quality, sharing and the store.</summary>
+/// <summary>Leaderboards, quality, sharing, the store and the saved data.</summary>
 public class MenuTests : World
 {
     static void MainMenu()

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: the run, pickups, hazards, power-ups and saved gear.</summary>
+/// <summary>The run, pickups, hazards, power-ups and saved gear.</summary>
 public class RunTests : World
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-/// <summary>Jobs 15 to 17: the move buttons, the tap-toggle test runner and the scene effects.</summary>
+/// <summary>The move buttons, the tap-toggle test runner and the scene effects.</summary>
 public class SmallScriptTests : World
 {
     [Fact]

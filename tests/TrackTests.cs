@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 and 9: the endless track and the speed-trial track.</summary>
+/// <summary>The endless track and the speed-trial track.</summary>
 public class TrackTests : World
 {
     static GameObject TileAt(Vector3 point) => GameObject.FindGameObjectsWithTag("Tile")

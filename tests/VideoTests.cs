@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Job 7: rewarded videos.</summary>
+/// <summary>Rewarded videos.</summary>
 public class VideoTests : World
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the chasers, the roaming, pre-run and front zombies, and zombie groups.</summary>
+/// <summary>The chasers, the roaming, pre-run and front zombies, and zombie groups.</summary>
 public class ZombieTests : World
 {
     static GameObject Body(string name, Vector3 position)
