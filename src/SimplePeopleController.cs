@@ -846,8 +846,7 @@ void Start()
     {
 
         score += 5;
-        string myString = score.ToString();
-        scoreInGameText.text = myString;
+        scoreInGameText.text = score.ToString();
 
 
         while (isPlaying == true)
@@ -869,8 +868,7 @@ void Start()
 
                 }
 
-                string myString2 = score.ToString();
-                scoreInGameText.text = myString2;
+                scoreInGameText.text = score.ToString();
 
 
 
