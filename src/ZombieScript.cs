@@ -369,14 +369,14 @@ public class ZombieScript : MonoBehaviour {
         if ((ghostScript.pkilled && !activateAttack) || (controller.score > 40 && !activateAttack)) {
             activateAttack = true;
 
-            GameObject lightinstance = LaserPoolerScript.current.GetPooledObject();
+            GameObject laserEffect = LaserPoolerScript.current.GetPooledObject();
 
             // If the pool is empty the transformation coroutine still starts, without the effect.
-            if (lightinstance != null)
+            if (laserEffect != null)
             {
-                lightinstance.transform.position = police.transform.position;
-                lightinstance.transform.rotation = transform.rotation;
-                lightinstance.SetActive(true);
+                laserEffect.transform.position = police.transform.position;
+                laserEffect.transform.rotation = transform.rotation;
+                laserEffect.SetActive(true);
             }
 
             StartCoroutine(becomeZambie());
@@ -436,15 +436,15 @@ public class ZombieScript : MonoBehaviour {
 
             if (GameController.instance.isSoundEffectOn)
             {
-                GameObject instance3 = PlayerHurtSoundPoolerScript.current.GetPooledObject();
+                GameObject hurtSound = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
                 // An empty pool skips only the sound; the coin and health loss and the interval
                 // re-roll still follow.
-                if (instance3 != null)
+                if (hurtSound != null)
                 {
-                    instance3.transform.position = transform.position;
-                    instance3.transform.rotation = transform.rotation;
-                    instance3.SetActive(true);
+                    hurtSound.transform.position = transform.position;
+                    hurtSound.transform.rotation = transform.rotation;
+                    hurtSound.SetActive(true);
                 }
             }
 
@@ -456,23 +456,23 @@ public class ZombieScript : MonoBehaviour {
                 controller.goldCoinInGameText.text = controller.goldCoinCount + string.Empty;
                 Vector3 offset = new Vector3(0, 3f, 0);
 
-                GameObject instance = BlackSmokePoolerScript.current.GetPooledObject();
+                GameObject blackSmokeEffect = BlackSmokePoolerScript.current.GetPooledObject();
 
                 // An empty effect pool skips only the effect, not the health loss.
-                if (instance != null)
+                if (blackSmokeEffect != null)
                 {
-                    instance.transform.position = controller.transform.position + offset;
-                    instance.transform.rotation = transform.rotation;
-                    instance.SetActive(true);
+                    blackSmokeEffect.transform.position = controller.transform.position + offset;
+                    blackSmokeEffect.transform.rotation = transform.rotation;
+                    blackSmokeEffect.SetActive(true);
                 }
 
-                GameObject instance2 = CoinPoolerScript1.current.GetPooledObject();
+                GameObject coinPopupEffect = CoinPoolerScript1.current.GetPooledObject();
                 // If pooling fails it will return null
-                if (instance2 != null)
+                if (coinPopupEffect != null)
                 {
-                    instance2.transform.position = controller.transform.position + offset;
-                    instance2.transform.rotation = transform.rotation;
-                    instance2.SetActive(true);
+                    coinPopupEffect.transform.position = controller.transform.position + offset;
+                    coinPopupEffect.transform.rotation = transform.rotation;
+                    coinPopupEffect.SetActive(true);
                 }
             } else
             {

@@ -307,13 +307,13 @@ public class ZombieScript2 : MonoBehaviour {
                     controller.ZombieHurtSound();
                 }
                 
-                GameObject lightinstance = LaserPoolerScript.current.GetPooledObject();
+                GameObject laserEffect = LaserPoolerScript.current.GetPooledObject();
 
-                if (lightinstance != null)
+                if (laserEffect != null)
                 {
-                    lightinstance.transform.position = Mytransform.position;
-                    lightinstance.transform.rotation = Mytransform.rotation;
-                    lightinstance.SetActive(true);
+                    laserEffect.transform.position = Mytransform.position;
+                    laserEffect.transform.rotation = Mytransform.rotation;
+                    laserEffect.SetActive(true);
                 }
                 
         // A knockout rewards one coin and turns the creature off.
@@ -346,14 +346,14 @@ public class ZombieScript2 : MonoBehaviour {
         {
             if (GameController.instance.isSoundEffectOn)
             {
-                GameObject instance3 = PlayerHurtSoundPoolerScript.current.GetPooledObject();
+                GameObject hurtSound = PlayerHurtSoundPoolerScript.current.GetPooledObject();
 
                 // An empty sound pool skips only the sound; the damage is still applied.
-                if (instance3 != null)
+                if (hurtSound != null)
                 {
-                    instance3.transform.position = Mytransform.position;
-                    instance3.transform.rotation = Mytransform.rotation;
-                    instance3.SetActive(true);
+                    hurtSound.transform.position = Mytransform.position;
+                    hurtSound.transform.rotation = Mytransform.rotation;
+                    hurtSound.SetActive(true);
                 }
             }
 
