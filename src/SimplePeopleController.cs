@@ -234,9 +234,6 @@ public class SimplePeopleController : MonoBehaviour
         score = 0;
         scoreInGameText.text = score.ToString() + "";
 
-        speed = speed;
-        health = health;
-
         Dialog[0].SetActive(true);
         Dialog[1].SetActive(true);
         Dialog[2].SetActive(true);
