@@ -210,7 +210,7 @@ public class GameplayControllerLanvodex : MonoBehaviour {
 			// coin counter.
 			CancelInvoke();
 			temporaryCurrentCoinCount = GameController.instance.coins;
-			coinsText.transform.localScale = new Vector3(1f,1f,1f);
+			coinsText.transform.localScale = Vector3.one;
 		}
 	}
 	

@@ -391,11 +391,11 @@ void Start()
 
                     if (direction == Vector3.forward)
                     {
-                        direction = new Vector3(-1f, 0f, 0f);
+                        direction = Vector3.left;
                     }
                     else
                     {
-                        direction = new Vector3(0f, 0f, 1f);
+                        direction = Vector3.forward;
                     }
 
 

@@ -84,7 +84,7 @@ public class SpeedTrialPlayerController2 : MonoBehaviour
         }
         else
         {
-            transform.localScale = new Vector3(1f, 1f, 1f);
+            transform.localScale = Vector3.one;
         }
 
         transform.GetChild(0).gameObject.SetActive(true);
